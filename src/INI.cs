@@ -62,10 +62,10 @@ namespace Intuit.Applications.ProSeries.UtilsIni
 
         #region STATIC IMPLEMENTATION
         [DllImport("kernel32")]
-        static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
+        internal static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
 
         [DllImport("kernel32")]
-        static extern long GetPrivateProfileString(string section, string key, string defval, StringBuilder val, int size, string filePath);
+        internal static extern long GetPrivateProfileString(string section, string key, string defval, StringBuilder val, int size, string filePath);
 
         private static string ProPrdListFileName {
             get {

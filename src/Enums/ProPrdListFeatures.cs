@@ -1,0 +1,7 @@
+namespace Intuit.Applications.ProSeries.UtilsIni.Enums
+{
+    public enum ProPrdListFeatures : ushort
+    {
+        IsLctEnabled
+    }
+}
