@@ -19,6 +19,7 @@ struct place
     long value_start, value_end;  /* the key's value, without surrounding blanks */
 };
 
+/* The file's text, or an empty text when the file is missing. */
 static char *read_file(const char *path, long *length)
 {
     FILE *file = fopen(path, "rb");
@@ -26,7 +27,7 @@ static char *read_file(const char *path, long *length)
 
     *length = 0;
     if (file == NULL)
-        return NULL;
+        return calloc(1, 1);
     fseek(file, 0, SEEK_END);
     *length = ftell(file);
     fseek(file, 0, SEEK_SET);
@@ -99,17 +100,15 @@ long GetPrivateProfileString(const char *section, const char *key, const char *d
                              char *buffer, int size, const char *path)
 {
     long length, count;
-    char *text = read_file(path, &length);
+    char *text;
     const char *value = defval ? defval : "";
     struct place place;
 
     if (size <= 0)
-    {
-        free(text);
         return 0;
-    }
+    text = read_file(path, &length);
     count = (long)strlen(value);
-    if (text != NULL && section != NULL && key != NULL)
+    if (section != NULL && key != NULL)
     {
         locate(text, section, key, &place);
         if (place.line_start >= 0)
@@ -133,16 +132,14 @@ long GetPrivateProfileString(const char *section, const char *key, const char *d
 long WritePrivateProfileString(const char *section, const char *key, const char *value, const char *path)
 {
     long length, at;
-    char *text = read_file(path, &length);
+    char *text;
     struct place place;
     FILE *file;
 
     if (section == NULL || key == NULL)
-    {
-        free(text);
         return 0;
-    }
-    locate(text ? text : "", section, key, &place);
+    text = read_file(path, &length);
+    locate(text, section, key, &place);
     if (place.line_start < 0 && value == NULL)
     {
         free(text);
@@ -164,15 +161,13 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     else
     {
         at = place.section_found ? place.insert_at : length;
-        if (text != NULL)
-            fwrite(text, 1, at, file);
+        fwrite(text, 1, at, file);
         if (at > 0 && text[at - 1] != '\n')
             fputc('\n', file);
         if (!place.section_found)
             fprintf(file, "[%s]\n", section);
         fprintf(file, "%s=%s\n", key, value);
-        if (text != NULL)
-            fputs(text + at, file);
+        fputs(text + at, file);
     }
     fclose(file);
     free(text);
