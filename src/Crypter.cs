@@ -12,7 +12,7 @@ namespace Intuit.Applications.ProSeries.UtilsIni
             {
                 char[] chars = strToDecrypt.ToCharArray();
                 for (uint i = 0; i < strToDecrypt.Length; i++)
-                    strRet += (char)((uint)chars[i] - (i + 20));
+                    strRet += (char)(chars[i] - (i + 20));
             }
             return (strRet);
         }
@@ -27,7 +27,7 @@ namespace Intuit.Applications.ProSeries.UtilsIni
             {
                 char[] chars = strToEncrypt.ToCharArray();
                 for (uint i = 0; i < strToEncrypt.Length; i++)
-                    strRet += (char)((uint)chars[i] + (i + 20));
+                    strRet += (char)(chars[i] + (i + 20));
             }
             return (strRet);
         }
